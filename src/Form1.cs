@@ -24,9 +24,7 @@ namespace LEDEdit
 
         public Form1()
         {
-            InitializeComponent();
             SelectPage = 0;
-            TB_Page.Text = SelectPage.ToString();
             SizeX = 16;
             SizeY = 16;
             MaxNum = 1;
@@ -39,6 +37,8 @@ namespace LEDEdit
             StockMatrix = new LEDMatrix(SizeX, SizeY, CellType, MaxNum, CellColor);
             // The view starts on frame 0, which the stock created above with one pattern.
             ViewMatrix = StockMatrix.GetMatrix(0);
+            InitializeComponent();
+            TB_Page.Text = SelectPage.ToString();
             TS_CB_Zoom.SelectedIndex = 0;
         }
 
