@@ -790,6 +790,7 @@ namespace LEDEdit
                 SizeX = NewForm.GetSizeX();
                 SizeY = NewForm.GetSizeY();
                 MaxNum = NewForm.GetMaxNum();
+                WorkMatrix = new Matrix1(SizeX, SizeY, MaxNum);
                 SelectPage = 0;
                 TB_Page.Text = SelectPage.ToString();
 
@@ -812,13 +813,20 @@ namespace LEDEdit
             if( System.Windows.Forms.DialogResult.OK == val )
                 {
                     StockMatrix.LoadCSV(openFileDialog1.FileName);
-                    // The frame loaded at the current page index is shown, so the index must still
-                    // exist in the loaded set.
+                    // The loaded set is edited at its own size and shown from frame 0, as after
+                    // New.
+                    SizeX = StockMatrix.SizeX;
+                    SizeY = StockMatrix.SizeY;
+                    MaxNum = StockMatrix.MaxNum;
+                    WorkMatrix = new Matrix1(SizeX, SizeY, MaxNum);
+                    SelectPage = 0;
+                    TB_Page.Text = SelectPage.ToString();
                     ViewMatrix = StockMatrix.GetMatrix(SelectPage);
                     // The cell colour is taken from the loaded file so the display and the colour
                     // button match what was saved.
                     CellColor = StockMatrix.Color;
                     btColor.BackColor=System.Drawing.Color.FromArgb(CellColor);
+                    SetCellSize();
                     pictureBox1.Refresh();
                 }
         }
