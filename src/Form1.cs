@@ -638,9 +638,9 @@ namespace LEDEdit
             default:
                 // Auto zoom fits the whole matrix into the picture box; a 485x198 box with a 16x16
                 // matrix gives cells 30 wide and 12 high. Integer division leaves the remainder
-                // unused, and a box narrower than the matrix gives a zero size.
-                CellW = pictureBox1.Width / ViewMatrix.GetSizeX();
-                CellH = pictureBox1.Height / ViewMatrix.GetSizeY();
+                // unused, and a box narrower than the matrix still gets cells one pixel in size.
+                CellW = Math.Max(1, pictureBox1.Width / ViewMatrix.GetSizeX());
+                CellH = Math.Max(1, pictureBox1.Height / ViewMatrix.GetSizeY());
                 break;
             case 1:
                 CellW = 8;
