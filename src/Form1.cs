@@ -860,10 +860,13 @@ namespace LEDEdit
 
         private void BtPlay_Click(object sender, EventArgs e)
         {
-            fAnimate = true;
             // The interval is read from the text box on each play; text that is not a whole number
-            // makes int.Parse throw, and the timer accepts only values above zero.
-            timer1.Interval = int.Parse(TB_intarval.Text);
+            // above zero, which the timer would refuse, leaves the animation stopped.
+            int Interval;
+            if (int.TryParse(TB_intarval.Text, out Interval) == false || Interval <= 0)
+                return;
+            fAnimate = true;
+            timer1.Interval = Interval;
             timer1.Enabled = true;
         }
 
