@@ -921,6 +921,8 @@ namespace LEDEdit
                             ViewMatrix.SetXY(x,y,0);
                     }
                 }
+                img.Dispose();
+                srcImage.Dispose();
                 pictureBox1.Refresh();
             }
         }
