@@ -32,8 +32,8 @@ namespace LEDEdit
         {
             SizeX = sx;
             SizeY = sy;
-            Type = false;
-            MaxNum = 1;
+            Type = type;
+            MaxNum = maxmun;
             Color = col;
             Data = new List<Matrix1>();
             Data.Add(new Matrix1(sx, sy, MaxNum));
@@ -51,7 +51,7 @@ namespace LEDEdit
                 return false;
             }
 
-            if (idx > Data.Count)
+            if (idx >= Data.Count)
             {
                 return false;
             }
@@ -90,7 +90,7 @@ namespace LEDEdit
 
         public bool Insert(int idx, Matrix1 dat)
         {
-            if (IndexCheck(idx) == false)
+            if (idx != Data.Count && IndexCheck(idx) == false)
             {
                 return false;
             }
