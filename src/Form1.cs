@@ -812,7 +812,19 @@ namespace LEDEdit
             System.Windows.Forms.DialogResult val = openFileDialog1.ShowDialog();
             if( System.Windows.Forms.DialogResult.OK == val )
                 {
-                    StockMatrix.LoadCSV(openFileDialog1.FileName);
+                    // The file is read into a set of its own, so one that does not parse is
+                    // reported and the frames being edited stay as they were.
+                    LEDMatrix Loaded = new LEDMatrix();
+                    try
+                    {
+                        Loaded.LoadCSV(openFileDialog1.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                        return;
+                    }
+                    StockMatrix = Loaded;
                     // The loaded set is edited at its own size and shown from frame 0, as after
                     // New.
                     SizeX = StockMatrix.SizeX;
@@ -905,7 +917,17 @@ namespace LEDEdit
         {
             if( openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK )
             {
-                Bitmap srcImage = new Bitmap( openFileDialog1.FileName );
+                Bitmap srcImage;
+                try
+                {
+                    srcImage = new Bitmap( openFileDialog1.FileName );
+                }
+                catch (ArgumentException ex)
+                {
+                    // A file that is not a picture is reported and the frame is left as it was.
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 // Scaling to the matrix size ignores the picture's aspect ratio, so a 64x32 image
                 // drawn onto a 16x16 matrix is squeezed to half its width.
                 Bitmap img = new Bitmap( srcImage, SizeX, SizeY );
