@@ -848,7 +848,16 @@ namespace LEDEdit
             System.Windows.Forms.DialogResult val = saveFileDialog1.ShowDialog();
             if( System.Windows.Forms.DialogResult.OK == val )
                 {
-                    StockMatrix.SaveCSV(saveFileDialog1.FileName);
+                    // A file that cannot be written is reported, and the frames stay open to be
+                    // saved elsewhere.
+                    try
+                    {
+                        StockMatrix.SaveCSV(saveFileDialog1.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
                 }
         }
 
