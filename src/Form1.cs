@@ -863,11 +863,9 @@ namespace LEDEdit
 
         private void Check_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.TextBox tb = OutText;
-            string Text = tb.Text;
             // Each press appends four hex encodings of the shown frame to what the box already
             // holds; earlier output is kept.
-            tb.Text = Text+"H1:"+ViewMatrix.ToHexHorison()+
+            OutText.Text = OutText.Text+"H1:"+ViewMatrix.ToHexHorison()+
             "\r\nH2:"+ViewMatrix.ToHexHorison2()+
             "\r\nV1:"+ViewMatrix.ToHexVertical()+
             "\r\nV2:"+ViewMatrix.ToHexVertical2()+"\r\n";
