@@ -809,8 +809,7 @@ namespace LEDEdit
 
         private void TS_Load_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.DialogResult val = openFileDialog1.ShowDialog();
-            if( System.Windows.Forms.DialogResult.OK == val )
+            if( System.Windows.Forms.DialogResult.OK == openFileDialog1.ShowDialog() )
                 {
                     // The file is read into a set of its own, so one that does not parse is
                     // reported and the frames being edited stay as they were.
@@ -845,8 +844,7 @@ namespace LEDEdit
 
         private void TS_SaveCSV_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.DialogResult val = saveFileDialog1.ShowDialog();
-            if( System.Windows.Forms.DialogResult.OK == val )
+            if( System.Windows.Forms.DialogResult.OK == saveFileDialog1.ShowDialog() )
                 {
                     // A file that cannot be written is reported, and the frames stay open to be
                     // saved elsewhere.
@@ -908,8 +906,7 @@ namespace LEDEdit
 
         private void btColor_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.DialogResult val = colorDialog1.ShowDialog();
-            if( System.Windows.Forms.DialogResult.OK == val )
+            if( System.Windows.Forms.DialogResult.OK == colorDialog1.ShowDialog() )
                 {
                     btColor.BackColor = colorDialog1.Color;
                     CellColor = colorDialog1.Color.ToArgb();
